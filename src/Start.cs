@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Windows.Forms;
 using WebSocket4Net;
 
@@ -59,7 +60,12 @@ namespace WindowsFormsApp1
 
         private void backgroundWorker1_DoWork_1(object sender, DoWorkEventArgs e)
         {
-
+            var ws = new WebSocket(ConfigurationManager.AppSettings["ServerUrl"]);
+            ws.Opened += Ws_Opened;
+            ws.Closed += Ws_Closed;
+            ws.DataReceived += Ws_DataReceived;
+            ws.MessageReceived += Ws_MessageReceived;
+            ws.Open();
         }
     }
 }

@@ -274,7 +274,7 @@ namespace WindowsFormsApp1
         {
             // Steps are 3 pixels; the check keeps the ship's right edge within the 500-pixel
             // width.
-            if (MoveR && x + Bitmap.Width - 3 < 500)
+            if (MoveR && x + Bitmap.Width + 3 < 500)
             {
                 x += 3;
             }

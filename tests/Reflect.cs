@@ -1,0 +1,18 @@
+using System.Reflection;
+using Xunit;
+
+// The forms keep their parts private, as the designer writes them; the tests reach them by name.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WindowsFormsApp1.Tests
+{
+    static class Reflect
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, Flags).GetValue(target);
+
+        public static void Call(object target, string name, params object[] args) =>
+            target.GetType().GetMethod(name, Flags).Invoke(target, args);
+    }
+}
