@@ -101,10 +101,8 @@ namespace WindowsFormsApp1.Tests
         public void ShotsThatLeaveTheAreaAreDropped()
         {
             Release(Keys.L);
-            Release(Keys.D);
             Tick(51);
             Release(Keys.U);
-            Release(Keys.A);
             Tick(150);
 
             Assert.False(player1.IsDead);

@@ -1,11 +1,14 @@
 using System.Reflection;
 using Xunit;
 
-// The forms keep their parts private, as the designer writes them; the tests reach them by name.
+// The tests share the forms' thread state and Application.OpenForms.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WindowsFormsApp1.Tests
 {
+    /// <summary>
+    /// The forms keep their parts private, as the designer writes them; the tests reach them by name.
+    /// </summary>
     static class Reflect
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
