@@ -33,7 +33,7 @@ namespace WindowsFormsApp1.Tests
         public void ShowsEachLineTheServerSends()
         {
             var url = new Uri(ConfigurationManager.AppSettings["ServerUrl"]);
-            using (var server = StartServer(url.Port))
+            using (var server = StartServer(url))
             using (var start = new Start())
             {
                 var output = "";
@@ -59,14 +59,14 @@ namespace WindowsFormsApp1.Tests
         }
 
         /// <summary>
-        /// Runs the stand-in game server that the test project builds beside it.
+        /// Runs the stand-in game server that the test project builds beside it, at the setting's address.
         /// </summary>
-        static Process StartServer(int port)
+        static Process StartServer(Uri url)
         {
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             var configuration = Path.GetFileName(Path.GetDirectoryName(bin.TrimEnd(Path.DirectorySeparatorChar)));
             var dll = Path.GetFullPath(Path.Combine(bin, "../../../../stubs/Server/bin", configuration, "net10.0/Server.dll"));
-            var info = new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://127.0.0.1:{port}")
+            var info = new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://{url.Host}:{url.Port}")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
