@@ -115,13 +115,13 @@ namespace WindowsFormsApp1
                 player2.MoveL = false;
                 player2.MoveR = true;
             }
-            // A shot needs more than 50 energy and costs exactly 50, so energy never drops below
-            // zero from firing.
-            if (e.KeyCode == Keys.Q && shot1Ok && player1.energy > 50)
+            // A shot needs a living ship and more than 50 energy and costs exactly 50, so energy
+            // never drops below zero from firing.
+            if (e.KeyCode == Keys.Q && shot1Ok && !player1.IsDead && player1.energy > 50)
             {
                 shot1();
             }
-            if (e.KeyCode == Keys.U && player2.energy > 50)
+            if (e.KeyCode == Keys.U && !player2.IsDead && player2.energy > 50)
             {
                 shot2();
             }
@@ -189,12 +189,10 @@ namespace WindowsFormsApp1
         }
         private void HitJudge()
         {
-            // Once player2 is dead the whole method returns, so player1 can no longer be hit and
-            // neither list is pruned.
-            if (player2.IsDead) return;
+            // A dead ship is no longer hit, but both lists are still pruned.
             // Only the first overlapping shot is removed; any other overlapping shots stay in the
             // list.
-            var hit1 = balls1.FirstOrDefault(x => IsHit(player2, x));
+            var hit1 = player2.IsDead ? null : balls1.FirstOrDefault(x => IsHit(player2, x));
             if (hit1 != null)
             {
                 balls1.Remove(hit1);
@@ -204,8 +202,7 @@ namespace WindowsFormsApp1
             // without bound.
             balls1 = balls1.Where(x => !x.IsDead).ToList();
 
-            if (player1.IsDead) return;
-            var hit2 = balls2.FirstOrDefault(x => IsHit(player1, x));
+            var hit2 = player1.IsDead ? null : balls2.FirstOrDefault(x => IsHit(player1, x));
             if (hit2 != null)
             {
                 balls2.Remove(hit2);
@@ -219,6 +216,10 @@ namespace WindowsFormsApp1
         /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                timer.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -302,6 +303,10 @@ namespace WindowsFormsApp1
             {
                 graphics.DrawImage(Bitmap, new Point(x, y));
             }
+            BRedL.Dispose();
+            BBlueL.Dispose();
+            BRedE.Dispose();
+            BBlueE.Dispose();
         }
     }
     

@@ -88,6 +88,8 @@ namespace WindowsFormsApp1.Tests
             Assert.True(player2.IsDead);
             Assert.False(player1.IsDead);
             Assert.Empty(Balls1);
+            Release(Keys.U);
+            Assert.Empty(Balls2);
             using (var canvas = new Bitmap(500, 700))
             using (var graphics = Graphics.FromImage(canvas))
             {
