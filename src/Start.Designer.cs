@@ -59,7 +59,7 @@ namespace WindowsFormsApp1
             this.Name = "Start";
             this.Text = "Form2";
             this.Load += new System.EventHandler(this.Start_Load);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Start_MouseDowm);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Start_MouseDown);
             this.ResumeLayout(false);
             this.PerformLayout();
 

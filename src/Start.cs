@@ -24,7 +24,7 @@ namespace WindowsFormsApp1
         /// <summary>
         /// A click anywhere opens the match and hides this form without closing it.
         /// </summary>
-        private void Start_MouseDowm(object sender, MouseEventArgs e)
+        private void Start_MouseDown(object sender, MouseEventArgs e)
         {
             twoplayer twoplayer = new twoplayer();
             twoplayer.Show();
