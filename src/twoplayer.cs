@@ -93,7 +93,7 @@ namespace WindowsFormsApp1
         /// Movement latches on key release: the last of A/D or J/L released sets the direction, and
         /// the ship keeps drifting until the opposite key is released.
         /// </summary>
-        protected override async void OnKeyUp(KeyEventArgs e)
+        protected override void OnKeyUp(KeyEventArgs e)
         {
             if (e.KeyCode == Keys.A)
             {
@@ -267,7 +267,7 @@ namespace WindowsFormsApp1
         {
             Bitmap = bitmap;
             x = (500 - Bitmap.Width) / 2;
-            y = p_1 ? 560 : (int)(140 - Bitmap.Height);
+            y = p_1 ? 560 : 140 - Bitmap.Height;
             IsDead = false;
             P1 = p_1;
         }
